@@ -68,7 +68,7 @@ namespace MiTunes
                 double price = 0;
                 try
                 {
-                    price = Double.Parse(songAttributes[3]);
+                    price = Double.Parse(songAttributes[3], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception) {
                     Console.WriteLine("Invalid price format");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -6,6 +7,12 @@ namespace MiTunes.Tests
     public class MiTunesServiceTests
     {
         private readonly MiTunesService service = new MiTunesService();
+
+        public MiTunesServiceTests()
+        {
+            // the library is seeded under a comma-decimal culture; seed prices must still read 0.99
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        }
 
         [Fact]
         public void GetSongListReturnsSeededSongsOrderedByArtist()
